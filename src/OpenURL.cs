@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenURL : MonoBehaviour {
+	public string urlForAndroid;
+	public string urlForIOS;
+	private string url;
+	public void Open () {
+		url = urlForAndroid;
+		Application.OpenURL (url);
+	}
+}
