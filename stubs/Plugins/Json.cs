@@ -1,0 +1,33 @@
+// Stand-in for the small JSON reader plug-in: parses an object and reads string members via System.Text.Json.
+using System.Text.Json;
+
+namespace Boomlagoon.JSON
+{
+    public class JSONObject
+    {
+        readonly JsonElement root;
+        JSONObject(JsonElement root) { this.root = root; }
+
+        public static JSONObject Parse(string text)
+        {
+            try
+            {
+                using JsonDocument doc = JsonDocument.Parse(text ?? "");
+                return doc.RootElement.ValueKind == JsonValueKind.Object ? new JSONObject(doc.RootElement.Clone()) : null;
+            }
+            catch (JsonException) { return null; }
+        }
+
+        public string GetString(string key) =>
+            !root.TryGetProperty(key, out JsonElement v) ? null : v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
+    }
+}
+
+// Stand-in for the build-variant check: this is the plain build, never the modded one.
+namespace Unity.Lang
+{
+    public static class Utils
+    {
+        public static bool isC4Mod() => false;
+    }
+}
