@@ -19,7 +19,7 @@ public class CrossMarketingManager : MonoBehaviour
     public GameObject buttonCheck;
     private string MarketURL;
     private const string REQUEST_KEY = "game_id";
-    private const string GET_DATA_URL = "http://203.0.113.10/get_url";
+    public string GET_DATA_URL = "http://203.0.113.10/get_url";
 
     [Range(0, 10)]
     public int willShowAfterRetension = 5;
