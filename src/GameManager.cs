@@ -136,7 +136,7 @@ public class GameManager : MonoBehaviour
     }
     public void ResultUpdate(int currentScore)
     {
-        // Subscribes on every call, so the handler runs once for each earlier call per submission.
+        UM_GameServiceManager.ActionScoreSubmitted -= HandleActionScoreSubmitted;
         UM_GameServiceManager.ActionScoreSubmitted += HandleActionScoreSubmitted;
         if (currentScore > BestScore)
         {
@@ -249,7 +249,7 @@ public class GameManager : MonoBehaviour
     public void NoAdsPurchase()
     {
         isNoAds = true;
-        ObscuredPrefs.SetBool("NoAds", isNoAds);    
+        ObscuredPrefs.SetBool("noads", isNoAds);    
     }
 
     void HashLoad(HashSet<int> hash,string SaveName)

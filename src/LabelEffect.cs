@@ -45,8 +45,7 @@ public class LabelEffect : MonoBehaviour {
 		Label.CrossFadeAlpha(0,T,ignoreT);
 		if(img!=null)
 		{
-			// The image is restored to the label's StartAlpha, not StartAlpha2.
-			img.CrossFadeAlpha(StartAlpha,0,true);
+			img.CrossFadeAlpha(StartAlpha2,0,true);
 			img.CrossFadeAlpha(0,T,ignoreT);
 		}
 

@@ -9,9 +9,9 @@ public class roomdoll : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable () {
 		img.SetNativeSize ();
-		// DollNum 1 to 72 is checked against mydoll, and 73 and up against mySpdoll. Toys not
+		// DollNum 1 to 73 is checked against mydoll, and 74 and up against mySpdoll. Toys not
 		// owned become a black silhouette with a hidden name.
-		if (DollNum < 73) {
+		if (DollNum < 74) {
 			if (!GameManager.Instance.mydoll.Contains(DollNum)) {
 				img.color = Color.black;
 				namelabel.color = Color.clear;

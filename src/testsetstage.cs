@@ -15,7 +15,7 @@ public class testsetstage : MonoBehaviour {
 	void Awake () {
 		naming ();
 		for (int i = 0; i < dols.Count; i ++) {
-			// DollNum is 1-based: index 0 gets 1, so index 72 and later use the special list in
+			// DollNum is 1-based: index 0 gets 1, so index 73 and later use the special list in
 			// roomdoll.
 			dols[i].DollNum = (i+1);
 			// Rows of 30 spaced 550 apart, each row 600 lower. For example, i = 35 gives (2750,
