@@ -38,9 +38,9 @@ public static class Program
         else Console.WriteLine("commands: tap OBJECT METHOD [ARG], wait SECONDS, screen, quit");
     }
 
-    // Each active Text as "object: text", in scene order.
+    // Each active Text as "object: text", in scene order; a text coloured clear is hidden.
     public static string Screen() => string.Concat(Engine.Objects().Where(o => o.activeInHierarchy)
-        .SelectMany(o => o.GetComponents<Text>().Select(t => o.name + ": " + t.text + "\n")));
+        .SelectMany(o => o.GetComponents<Text>().Where(t => t.color.a > 0).Select(t => o.name + ": " + t.text + "\n")));
 
     // What a button's On Click does: SetActive on the object, else METHOD on its component.
     public static void Tap(string name, string method, string arg = null)
