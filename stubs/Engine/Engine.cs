@@ -175,7 +175,7 @@ namespace UnityEngine
                     Vector3 d = a.transform.position - b.transform.position;
                     if (new Vector2(d.x, d.y).magnitude > a.radius + b.radius) continue;
                     now.Add((a, b));
-                    if (touching.Contains((a, b))) continue;
+                    if (touching.Contains((a, b)) || touching.Contains((b, a))) continue;
                     a.gameObject.SendMessage("OnTriggerEnter2D", b);
                     b.gameObject.SendMessage("OnTriggerEnter2D", a);
                 }
