@@ -12,8 +12,6 @@ namespace UnityEngine
         public string name = "";
         internal bool destroyed;
 
-        public override string ToString() => name;
-
         // Destroyed at the end of the frame, as the engine does.
         public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
 
