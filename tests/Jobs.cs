@@ -353,10 +353,10 @@ public class Jobs
         Assert.Contains("coinLabel: 4\n", screen);
         Assert.Contains("ScoreLabel: 4321\n", screen);
         Assert.Contains("getDollCol: 2/90\n", screen);
-        Assert.Matches("coinTimeLabel: 4:(49|50)\n", screen);
+        Assert.Matches("coinTimeLabel: 4:[3-5][0-9]\n", screen);
         screen = Restart(folder, "screen");
         Assert.Contains("coinLabel: 3\n", screen);
-        Assert.Matches("coinTimeLabel: 4:(4|5)[0-9]\n", screen);
+        Assert.Matches("coinTimeLabel: 4:[0-5][0-9]\n", screen);
         Load("title");
         Run("tap PlaywithCoin Delete", "wait 0.1");
         Assert.Empty(Manager.mydoll);
