@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         const float Epsilon = 1e-4f;
 
-        public static int frameCount { get; private set; }
+        static int frameCount;
         public static bool quit { get; internal set; }
 
         // Every object of the loaded scenes, in scene order.

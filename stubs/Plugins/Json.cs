@@ -10,16 +10,11 @@ namespace Boomlagoon.JSON
 
         public static JSONObject Parse(string text)
         {
-            try
-            {
-                using JsonDocument doc = JsonDocument.Parse(text ?? "");
-                return doc.RootElement.ValueKind == JsonValueKind.Object ? new JSONObject(doc.RootElement.Clone()) : null;
-            }
-            catch (JsonException) { return null; }
+            using JsonDocument doc = JsonDocument.Parse(text);
+            return new JSONObject(doc.RootElement.Clone());
         }
 
-        public string GetString(string key) =>
-            !root.TryGetProperty(key, out JsonElement v) ? null : v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
+        public string GetString(string key) => root.TryGetProperty(key, out JsonElement v) ? v.ToString() : null;
     }
 }
 

@@ -30,7 +30,6 @@ namespace UnityEngine.SocialPlatforms
 
     public class UM_Leaderboard
     {
-        public string Id;
         public UM_Score PlayerScore;
         public UM_Score GetCurrentPlayerScore() => PlayerScore;
     }
@@ -118,7 +117,7 @@ public class UM_GameServiceManager
         ActionScoreSubmitted?.Invoke(new UM_LeaderboardResult
         {
             IsSucceeded = true,
-            Leaderboard = new UM_Leaderboard { Id = leaderboardId, PlayerScore = new UM_Score { LongScore = best } },
+            Leaderboard = new UM_Leaderboard { PlayerScore = new UM_Score { LongScore = best } },
         });
     }
 

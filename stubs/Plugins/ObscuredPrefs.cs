@@ -10,24 +10,20 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     {
         static string path = "prefs.json";
         static Dictionary<string, string> data;
-        static readonly object gate = new object();
 
         // Setting the path (even to the same value) makes the next use read that file.
-        public static string Path { get => path; set { lock (gate) { path = value; data = null; } } }
+        public static string Path { get => path; set { path = value; data = null; } }
 
         static Dictionary<string, string> Data() =>
             data ??= (File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : null) ?? new();
 
-        static string Get(string key) { lock (gate) return Data().TryGetValue(key, out string v) ? v : null; }
+        static string Get(string key) => Data().TryGetValue(key, out string v) ? v : null;
 
         static void Set(string key, string value)
         {
-            lock (gate)
-            {
-                Dictionary<string, string> d = Data();
-                if (key == null) d.Clear(); else d[key] = value ?? "";
-                File.WriteAllText(path, JsonSerializer.Serialize(d));
-            }
+            Dictionary<string, string> d = Data();
+            if (key == null) d.Clear(); else d[key] = value ?? "";
+            File.WriteAllText(path, JsonSerializer.Serialize(d));
         }
 
         public static bool HasKey(string key) => Get(key) != null;

@@ -68,10 +68,5 @@ namespace com.supersonicads.sample
         public string getDescription() => description;
     }
 
-    public class SupersonicPlacement
-    {
-        public string PlacementName = "DefaultRewardedVideo";
-        public string RewardName = "reward";
-        public int RewardAmount = 1;
-    }
+    public class SupersonicPlacement { }
 }
