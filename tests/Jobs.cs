@@ -178,6 +178,7 @@ public class Jobs
     [Fact]
     public void OverPanel_ShowsScoresAdsBoardsShareAndGoesHome()
     {
+        Manager.FXON = Manager.BGMON = true;
         Play(1);
         Manager.usechance = true;
         Manager.BestScore = 5000;
@@ -195,6 +196,9 @@ public class Jobs
         Run("tap Player Reset", "tap OverToTitle load", "wait 0.6");
         Assert.Equal(1, Manager.StageN);
         Assert.NotNull(GameObject.Find("PlaywithCoin"));
+        Manager.Mixer.GetFloat("FX", out float fx);
+        Manager.Mixer.GetFloat("BGM", out float bgm);
+        Assert.Equal(0, fx + bgm);
     }
 
     [Fact]

@@ -184,11 +184,16 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (var o in destroyQueue.ToList()) DestroyNow(o);
-            destroyQueue.Clear();
+            DestroyQueued();
             var async = SceneManager.pending;
             if (async != null && async.allowSceneActivation) sceneToLoad = async.sceneName;
             if (sceneToLoad != null) Load();
+        }
+
+        static void DestroyQueued()
+        {
+            foreach (var o in destroyQueue.ToList()) DestroyNow(o);
+            destroyQueue.Clear();
         }
 
         static void DestroyNow(Object o)
@@ -224,6 +229,8 @@ namespace UnityEngine
             try { SceneManager.builders[name](); }
             finally { building = false; }
             foreach (var go in created.ToList()) Wake(go);
+            // What the load's Awake or OnEnable destroyed is gone before the scene's first frame.
+            DestroyQueued();
             Debug.Log("scene: " + name);
         }
     }
