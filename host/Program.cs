@@ -42,22 +42,27 @@ public static class Program
     public static string Screen() => string.Concat(Engine.Objects().Where(o => o.activeInHierarchy)
         .SelectMany(o => o.GetComponents<Text>().Where(t => t.color.a > 0).Select(t => o.name + ": " + t.text + "\n")));
 
-    // What a button's On Click does: SetActive on the object, else METHOD on its component.
+    // What a button's On Click does: its onClick listeners, then SetActive on the object, else
+    // METHOD on a script of the object or of its nearest parent that has one. Only an object
+    // active in the hierarchy can be tapped, except to show it.
     public static void Tap(string name, string method, string arg = null)
     {
         GameObject go = Engine.Find(name, false) ?? Engine.Find(name, true);
         if (go == null) { Console.WriteLine("no object " + name); return; }
-        if (go.GetComponent<Button>() is Button button && !button.interactable) { Console.WriteLine(name + " can't be tapped now"); return; }
+        Button button = go.GetComponent<Button>();
+        if ((!go.activeInHierarchy && method != "SetActive") || (button != null && !button.interactable)) { Console.WriteLine(name + " can't be tapped now"); return; }
+        button?.onClick.Invoke();
         object value = arg == null ? null : int.TryParse(arg, out int i) ? i : bool.TryParse(arg, out bool b) ? b : (object)arg;
         if (method == "SetActive") { go.SetActive(value is bool on && on); return; }
-        foreach (var c in go.GetComponents<MonoBehaviour>())
-        {
-            MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
-            if (m == null) continue;
-            try { m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null); }
-            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
-            return;
-        }
+        for (Transform t = go.transform; t != null; t = t.parent)
+            foreach (var c in t.gameObject.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
+                if (m == null) continue;
+                try { m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+                return;
+            }
         Console.WriteLine(name + " has no " + method);
     }
 }

@@ -297,11 +297,11 @@ public static class Scenes
         over.BestScoreLabel = Label("overBest", over.gameObject);
         over.share = over.gameObject.AddComponent<UniShare>();
         var fall = over.gameObject.AddComponent<PunchPosition>();
-        fall.img = Picture("overTitle", over.gameObject);
-        fall.Target = fall.img.gameObject;
+        fall.Target = Picture("overTitle", over.gameObject).gameObject;
+        fall.img = Picture("overTitleShade", over.gameObject);
         fall.yy = 1;
         fall.t = 1;
-        Loader("OverToTitle", over.gameObject, "title");
+        Loader("OverToTitle", over.gameObject, "title").GetComponent<Button>().onClick.AddListener(player.Reset);
 
         var clear = Obj("clearpanel", canvas, active: false);
         player.clearpanel = clear;

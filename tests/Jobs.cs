@@ -138,7 +138,7 @@ public class Jobs
         Assert.Contains("powerLv: Lv.1\n", Screen);
         Assert.Contains("powerPrice: 100\n", Screen);
         Assert.Contains("buyTimePrice: 100\n", Screen);
-        Run("tap ShopPanel BuyTime");
+        Run("tap buyTime BuyTime", "tap buyTime BuyTime");
         Assert.Equal(200, Manager.money);
         Assert.Equal(75, Player.localT);
         Assert.False(Get<Button>("buyTime").interactable);
@@ -162,13 +162,13 @@ public class Jobs
         Manager.Mixer.GetFloat("Master", out float master);
         Assert.Equal(-80, master);
         float time = Player.localT;
-        Run("tap PauseMenu fxonfoff false", "wait 1");
+        Run("tap fxToggle fxonfoff false", "wait 1");
         Assert.Equal(time, Player.localT);
         Manager.Mixer.GetFloat("FX", out float fx);
         Assert.Equal(-80, fx);
         Assert.False(Find("fxOn").activeSelf);
         Assert.True(Find("fxOff").activeSelf);
-        Run("tap PauseMenu fxonfoff true", "tap PauseMenu SetActive false");
+        Run("tap fxToggle fxonfoff true", "tap PauseMenu SetActive false");
         Manager.Mixer.GetFloat("FX", out fx);
         Manager.Mixer.GetFloat("Master", out master);
         Assert.Equal(0, fx + master);
@@ -193,7 +193,7 @@ public class Jobs
         Assert.Contains("Achievements:", log);
         Assert.Contains("share:", log);
         Manager.StageN = 4;
-        Run("tap Player Reset", "tap OverToTitle load", "wait 0.6");
+        Run("tap OverToTitle load", "wait 0.6");
         Assert.Equal(1, Manager.StageN);
         Assert.NotNull(GameObject.Find("PlaywithCoin"));
         Manager.Mixer.GetFloat("FX", out float fx);
@@ -314,6 +314,8 @@ public class Jobs
         Run("wait 0.1", "tap VideoAds ShowRewardVideo");
         Assert.Equal(20, Player.localT, 1);
         Assert.False(Find("chancepanel").activeSelf);
+        Assert.Contains("can't be tapped now", Run("tap VideoAds ShowRewardVideo"));
+        Assert.Equal(20, Player.localT, 1);
         Assert.True(Player.GetComponent<AudioSource>().enabled);
     }
 

@@ -50,12 +50,12 @@ public class Rules
         Manager.StageN = 2;
         Load("play");
         Assert.Contains("powerPrice: 400\n", Screen);
-        Run("tap ShopPanel upgradePow", "tap ShopPanel BuyTime");
+        Run("tap ShopPanel upgradePow", "tap buyTime BuyTime");
         Assert.Equal(90, Manager.money);
         Assert.Contains("powerLv: Lv.3\n", Screen);
         Assert.True(Get<Button>("buyTime").interactable);
         Manager.money = 150;
-        Run("tap ShopPanel upgradeTime", "tap ShopPanel BuyLine");
+        Run("tap ShopPanel upgradeTime", "tap buyLine BuyLine");
         Assert.Equal(0, Manager.money);
         Assert.True(Find("GuideLine").activeSelf);
         Assert.False(Get<Button>("buyLine").interactable);

@@ -124,6 +124,7 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
+        public UnityEngine.Events.UnityEvent onClick;
     }
 
     public class Toggle : Behaviour
