@@ -5,7 +5,11 @@ public class OpenURL : MonoBehaviour {
 	public string urlForIOS;
 	private string url;
 	public void Open () {
+#if UNITY_IOS
+		url = urlForIOS;
+#else
 		url = urlForAndroid;
+#endif
 		Application.OpenURL (url);
 	}
 }

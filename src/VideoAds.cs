@@ -109,9 +109,13 @@ public class VideoAds : MonoBehaviour
     {
         Time.timeScale = 1;
         print("video close");
-        print("onReward call");
-        // Called on every close, whether or not the rewarded event set isSeeVideoToTheEnd.
-        onReward.Invoke();
+        // Rewards only a video that was watched to the end.
+        if (isSeeVideoToTheEnd)
+        {
+            isSeeVideoToTheEnd = false;
+            print("onReward call");
+            onReward.Invoke();
+        }
     }
 
     void RewardedVideoInitSuccessEvent()

@@ -57,6 +57,9 @@ public class items : MonoBehaviour {
 		}
 		localT = 0;
 		localT2 = 0;
+		// A pickup that went while hidden by the blink shows again.
+		baseColor.a = 1;
+		sprite.color = baseColor;
 
 	
 	}

@@ -303,6 +303,10 @@ public class Jobs
         float music = 0, scale = 1;
         Action during = () => { Manager.Mixer.GetFloat("BGM", out music); scale = Time.timeScale; };
         SupersonicEvents.onRewardedVideoAdRewardedEvent += p => during();
+        Supersonic.Agent.closedEarly = true;
+        try { Run("tap VideoAds ShowRewardVideo"); }
+        finally { Supersonic.Agent.closedEarly = false; }
+        Assert.Contains("coinLabel: 1\n", Screen);
         Run("tap VideoAds ShowRewardVideo");
         Assert.Equal(-80, music);
         Assert.Equal(0, scale);
@@ -389,6 +393,10 @@ public class Jobs
         Assert.True(item.gameObject.activeSelf);
         Run("wait 2");
         Assert.False(item.gameObject.activeSelf);
+        Run("tap item SetActive true", "wait 8.15");
+        Assert.Equal(0, item.sprite.color.a);
+        Run("tap item SetActive false", "tap item SetActive true");
+        Assert.Equal(1, item.sprite.color.a);
     }
 
     [Fact]

@@ -8,6 +8,8 @@ namespace com.supersonicads.sample
     {
         public static readonly Supersonic Agent = new Supersonic();
         bool available;
+        // Set by a test: the player closes the video before its end, so it is not rewarded.
+        public bool closedEarly;
 
         public void start() => Debug.Log("Rewarded video agent started");
         public void onPause() => Debug.Log("Rewarded video agent paused");
@@ -26,7 +28,7 @@ namespace com.supersonicads.sample
         {
             if (!available) { Debug.Log("No rewarded video available"); return; }
             Debug.Log("Showing rewarded video");
-            SupersonicEvents.RaiseShow(new SupersonicPlacement());
+            SupersonicEvents.RaiseShow(new SupersonicPlacement(), !closedEarly);
         }
     }
 
@@ -49,11 +51,11 @@ namespace com.supersonicads.sample
 
         internal static void RaiseInitFail(SupersonicError error) => onRewardedVideoInitFailEvent?.Invoke(error);
 
-        internal static void RaiseShow(SupersonicPlacement placement)
+        internal static void RaiseShow(SupersonicPlacement placement, bool toTheEnd)
         {
             onRewardedVideoAdOpenedEvent?.Invoke();
             onVideoStartEvent?.Invoke();
-            onRewardedVideoAdRewardedEvent?.Invoke(placement);
+            if (toTheEnd) onRewardedVideoAdRewardedEvent?.Invoke(placement);
             onVideoEndEvent?.Invoke();
             onRewardedVideoAdClosedEvent?.Invoke();
         }
