@@ -49,6 +49,7 @@ public class CrossMarketingManager : MonoBehaviour
         }
         else
             Debug.LogError("WWW Error: " + www.error);
+        www.Dispose();
     }
 
 

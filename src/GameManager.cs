@@ -184,6 +184,7 @@ public class GameManager : MonoBehaviour
                 SkinNumber = 1; myMachine.Add(1);
                 HashSave("myMachine", myMachine);
             }
+            ObscuredPrefs.SetInt("skinNumber", SkinNumber);
 
         }else
         {

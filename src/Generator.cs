@@ -153,9 +153,8 @@ public class Generator : MonoBehaviour
 
     void Gen(GameObject go, float Y, float Ymin)
     {
-        // Y is a random lerp fraction Ymin for the lower bound, but the upper bound is PosMax.y
-        // times Y, not a lerp.
-        RanPos = new Vector3(UnityEngine.Random.Range(PosMin.position.x, PosMax.position.x), UnityEngine.Random.Range(Mathf.Lerp(PosMin.position.y, PosMax.position.y, Ymin), PosMax.position.y * Y), 0);
+        // Ymin and Y are the fractions of the area's height between which the doll lands.
+        RanPos = new Vector3(UnityEngine.Random.Range(PosMin.position.x, PosMax.position.x), UnityEngine.Random.Range(Mathf.Lerp(PosMin.position.y, PosMax.position.y, Ymin), Mathf.Lerp(PosMin.position.y, PosMax.position.y, Y)), 0);
         Instantiate(go, RanPos, Quaternion.identity);
     }
 }

@@ -27,6 +27,9 @@ void Awake() {
 	n4.SetActive(false);
 }
 void OnEnable() {
+	// Each countdown starts again from the first number.
+	n1.SetActive(true);
+	n4.SetActive(false);
 	StartCoroutine(TweenCor());
 }
 

@@ -36,6 +36,8 @@ public class shopPanel : MonoBehaviour {
 		P0 = GameObject.Find ("Player").GetComponent<PlayerScript> ();
 		// Base price 50; upgrades cost 50 * 2^level, e.g. level 3 costs 400.
 		val = 50;
+		buyTimebtn.interactable = true;
+		buyLinebtn.interactable = true;
 		LabelUpdate ();
 	}
 

@@ -49,6 +49,6 @@ namespace UnityEngine
         public byte[] bytes { get { Wait(); return data; } }
         public string text => Encoding.UTF8.GetString(bytes);
         public Texture2D texture => new Texture2D { bytes = bytes };
-        public void Dispose() { }
+        public void Dispose() { if (request.IsCompletedSuccessfully) request.Result.Dispose(); }
     }
 }
