@@ -90,8 +90,7 @@ public class Generator : MonoBehaviour
             // Special stages draw from the whole doll list, with repeats allowed.
             int ran =UnityEngine.Random.Range(0, dolls.Count);
           
-            float y =0.5f, ymin =0.2f;
-            Gen(dolls[ran], y,ymin);
+            Gen(dolls[ran], 0.5f, 0.2f);
         }
     }
 
@@ -111,8 +110,7 @@ public class Generator : MonoBehaviour
             for (int n = 0; n < DollN3; n++)
             {
                 int ran = dollList3[UnityEngine.Random.Range(0, dollList3.Count)];
-                float y = 0.1f, ymin = 0f;
-                Gen(dolls[ran], y, ymin);
+                Gen(dolls[ran], 0.1f, 0f);
                 P0.currenDollsNumber += 1;
             }
         }
@@ -123,8 +121,7 @@ public class Generator : MonoBehaviour
             for (int n = 0; n < DollN1; n++)
             {
                 int ran = dollList1[UnityEngine.Random.Range(0, dollList1.Count)];
-                float y = 1, ymin = 0.9f;
-                Gen(dolls[ran], y, ymin);
+                Gen(dolls[ran], 1, 0.9f);
                 P0.currenDollsNumber += 1;
             }
         }
@@ -137,8 +134,7 @@ public class Generator : MonoBehaviour
             for (int n = 0; n < DollN2; n++)
             {
                 int ran = dollList2[UnityEngine.Random.Range(0, dollList2.Count)];
-                float y = 0.4f, ymin = 0.3f;
-                Gen(dolls[ran], y, ymin);
+                Gen(dolls[ran], 0.4f, 0.3f);
                 P0.currenDollsNumber += 1;
             }
         }

@@ -150,14 +150,11 @@ public class PlayerScript : MonoBehaviour
     }
 
 
-    private int GoalFunc(int sN)
+    private int GoalFunc(int n)
     {
-        int n = sN;
         // Stage goal grows quadratically: 350n + 90(n² - n). Stage 1 needs 350, stage 2 needs 880,
         // stage 3 needs 1590.
-        int temp = 350 * n + 90 * (n * n - n);
-
-        return temp;
+        return 350 * n + 90 * (n * n - n);
     }
 
 

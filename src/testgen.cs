@@ -24,7 +24,7 @@ public class testgen : MonoBehaviour {
 	void Gen () {
 		for (int i = 0; i < dolls.Count; i ++) {
 			//__Create
-			GameObject temp = Instantiate (obj, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject temp = Instantiate (obj, Vector3.zero, Quaternion.identity);
 			//__Name
 			temp.name = dolls[i].name;
 			//__ParentSet
