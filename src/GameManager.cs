@@ -205,8 +205,7 @@ public class GameManager : MonoBehaviour
         HashLoad(mydoll, "mydoll");
         HashLoad(mySpdoll, "mySpdoll");
         loadTIme();
-        // Two keys are read for the same flag; the "noads" read on the next line is the value
-        // kept.
+        // Two keys are read for the same flag; the later "noads" read is the value kept.
         isNoAds = ObscuredPrefs.GetBool("NoAds", false);
          BestScore = ObscuredPrefs.GetInt("BestScore", 0);
         isNoAds = ObscuredPrefs.GetBool("noads", false);
@@ -232,7 +231,7 @@ public class GameManager : MonoBehaviour
         HashSave("mydoll", mydoll);
         HashSave("mySpdoll", mySpdoll);
         HashSave("myMachine", myMachine);
-        DicSave("coinTime", coinTime);
+        ListSave("coinTime", coinTime);
 
     }
 
@@ -266,26 +265,26 @@ public class GameManager : MonoBehaviour
 
 
 
-    void HashSave(string SaveName, HashSet<int> dic)
+    void HashSave(string SaveName, HashSet<int> hash)
     {
         int i = 0;
         // Writes indices 0..Count-1 but leaves higher old keys in place, so a smaller set reloads
         // with stale extra entries.
-        foreach (int temp in dic)
+        foreach (int temp in hash)
         {
             ObscuredPrefs.SetInt( SaveName +  i, temp);
             i++;
         }
     }
 
-    void DicSave(string SaveName, List<DateTime> dic)
+    void ListSave(string SaveName, List<DateTime> list)
     {
-        string[] values = new string[dic.Count];
-        for (int i = 0; i < dic.Count; i++)
+        string[] values = new string[list.Count];
+        for (int i = 0; i < list.Count; i++)
         {
             // Each time is stored as DateTime.ToBinary text joined by commas; loadTIme skips parts
             // that fail to parse.
-            values[i] = dic[i].ToBinary().ToString(CultureInfo.InvariantCulture);
+            values[i] = list[i].ToBinary().ToString(CultureInfo.InvariantCulture);
         }
         ObscuredPrefs.SetString( SaveName, string.Join(",", values));
     }

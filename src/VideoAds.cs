@@ -10,10 +10,6 @@ public class VideoAds : MonoBehaviour
     /// Set only by the first VideoAds to wake; later instances leave it pointing at that first one.
     /// </summary>
     public static VideoAds Instance;
-    private static VideoAds SQLiteInstance
-    {
-        get { return Instance; }
-    }
     private bool created;
     public const string SuperSonicIOS = "YOUR_SUPERSONIC_IOS_APP_KEY";
     public const string SuperSonicAndroid = "YOUR_SUPERSONIC_ANDROID_APP_KEY";
