@@ -7,23 +7,15 @@ using UnityEngine.UI;
 /// </summary>
 public class MachineSkin : MonoBehaviour {
 
-	/// <summary>
-	/// //machine
-	/// </summary>
+	//machine
 	public List<Text> Label1;
 	public List<Text> Number;
-	/// <summary>
-	/// //panel
-	/// </summary>
+	//panel
 	public List<Text> Label2;
 	public List<Text> Point;
-	/// <summary>
-	/// //button
-	/// </summary>
+	//button
 	public List<Image> Pause;
-	/// <summary>
-	/// //glass
-	/// </summary>
+	//glass
 	public List<Image> Glass;
 	public List<SpriteRenderer> InCase;
 	public List<SpriteRenderer> Hole1;
